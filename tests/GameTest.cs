@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the game afresh at the Menu scene, as the example does, on a first run, and
+/// plays it with the example's typed commands.
+/// </summary>
+public abstract class GameTest
+{
+	readonly StringWriter output = new StringWriter();
+
+	protected GameTest()
+	{
+		Console.SetOut(output);
+		PlayerPrefs.DeleteAll();
+		restart();
+	}
+
+	/// <summary>Starts the game again on the stored progress.</summary>
+	protected static void restart()
+	{
+		Engine.Reset();
+		Commands.start();
+	}
+
+	protected string printed => output.ToString();
+
+	protected static void run(params string[] lines)
+	{
+		foreach (string line in lines)
+			Commands.run(line);
+	}
+
+	protected static bool active(string name) => GameObject.Find(name);
+
+	protected static MenuController menu => GameObject.Find("MenuController").GetComponent<MenuController>();
+}
