@@ -12,6 +12,7 @@ public static class Scenes
 		Engine.Register("Menu", menu);
 		foreach (string name in new[] { "GamePlayforest10", "GamePlayRegion09", "GamePlayRegion08", "GamePlayRegion04", "GamePlayRegion05" })
 			Engine.Register(name, gamePlay);
+		Engine.Register("Loading", () => make("LoadingController").AddComponent<LoadingController>());
 		Engine.Register("GameOver", gameOver);
 	}
 
