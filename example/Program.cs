@@ -40,10 +40,12 @@ public static class Commands
 			slide(float.Parse(words[1], CultureInfo.InvariantCulture));
 		else if (command == "wait" && words.Length > 1)
 			wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+		else if (command == "shoot")
+			shoot();
 		else if (command == "show")
 			show();
 		else
-			Console.WriteLine("Unknown command: " + line + " (click METHOD [BUTTON], key escape, slide VALUE, wait SECONDS, show, quit)");
+			Console.WriteLine("Unknown command: " + line + " (click METHOD [BUTTON], key escape, slide VALUE, wait SECONDS, shoot, show, quit)");
 	}
 
 	/// <summary>What an NGUI button does: UIButton.current is the button, and its method is called on
@@ -83,6 +85,18 @@ public static class Commands
 	{
 		for (int i = 0; i < Math.Round(seconds * 30) && !Engine.quitting; i++)
 			Engine.Frame();
+	}
+
+	// The player's weapon (UFPS) hurts the nearest live enemy by sending it Damage.
+	static void shoot()
+	{
+		GameObject player = GameObject.Find("PlayerController");
+		EnemyController enemy = Engine.Active<EnemyController>().OrderBy(e => Vector3.Distance(e.transform.position, player.transform.position)).FirstOrDefault();
+		if (enemy == null)
+			Console.WriteLine("Nothing to shoot");
+		else
+			enemy.SendMessage("Damage", 1f);
+		Engine.Frame();
 	}
 
 	static void show()

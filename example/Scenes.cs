@@ -122,7 +122,7 @@ public static class Scenes
 		game.pauseButton = make("PauseButton");
 		game.pausePanel = make("PausePanel", null, false);
 		game.scoreLabel = label("ScoreLabel", "0");
-		game.scorePrefab = prefab(label("ScorePopUp", "+100").gameObject);
+		game.scorePrefab = prefab(make("ScorePopUp"));
 		game.player = make("PlayerController");
 		game.player.AddComponent<vp_FPPlayerDamageHandler>();
 		make("Player", game.player).AddComponent<Collider>().radius = 1f;
@@ -142,6 +142,7 @@ public static class Scenes
 			controller.enemyMesh.AddComponent<Animation>().clip = "IDLE";
 			controller.gunAI = make("GunAI", enemy);
 			controller.agentDesitnationTarget = targets;
+			controller.health = 3f;
 			return prefab(enemy);
 		}).ToArray();
 		game.enemyPackToInstantiate01 = pack("Soldier");

@@ -14,6 +14,8 @@ public class EnemyController : MonoBehaviour
 
     public GameObject gunAI;
 
+	public float health;
+
     // Use this for initialization
 	void Start () 
     {
@@ -39,6 +41,7 @@ public class EnemyController : MonoBehaviour
             if (Vector3.Distance(GameObject.Find("PlayerController").transform.position, transform.position) < 30.0f)           
 			{
 				enemyMesh.animation.Play("Fire_squat");
+				fireAtPlayer();
 				// A new destination is picked only near the current one, with the player within 30
 				// units, and at most once per 10 seconds.
 				if (Time.time > currentTime + destinationChangeRate)
@@ -77,8 +80,26 @@ public class EnemyController : MonoBehaviour
 				if (hitObj.collider.gameObject.name == "Player" && GameController.playerHealthBarWidth > 2.0f)
 				{
 					GameController.playerHealthBarWidth -= 1.0f;
+					GameController.updatePlayerHealthBar();
 				}
 			}
+		}
+	}
+
+	// The player's weapons send Damage to what they hit. The kill counts once, when the health
+	// first runs out.
+	private void Damage(float damage)
+	{
+		if (health <= 0.0f)
+			return;
+		health -= damage;
+		if (health <= 0.0f)
+		{
+			GameController.enemyDeathCounter++;
+			GameController.waveIndexCounter++;
+			GameController.addScore = true;
+			GameController.updateEnemiesCount();
+			Destroy(gameObject);
 		}
 	}
 }
