@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour
         }
         #endif
 
-        heathMultiplier += (PlayerPrefs.GetInt("MedicKits") * 5);
+        heathMultiplier = 20 + (PlayerPrefs.GetInt("MedicKits") * 5);
         GameObject.Find("PlayerController").GetComponent<vp_FPPlayerDamageHandler>().MaxHealth = heathMultiplier;
 
         if (GameObject.Find("SoundController"))
@@ -71,6 +71,7 @@ public class GameController : MonoBehaviour
 	void Start () 
     {
         PlayerPrefs.SetInt("missionComplete", 0);
+        PlayerPrefs.SetInt("Score", 0);
 
         enemyDeathCounter = 0;
         waveIndexCounter = 0;
