@@ -4,19 +4,51 @@ using Xunit;
 
 public class GamePlayTests : GameTest
 {
-	/// <summary>Starts a mission from the level selection, as a player does.</summary>
-	static void play(int stage, int level)
+
+	[Fact]
+	public void missionSetupFollowsTheLevelMedicKitsMapAndBoughtWeapons()
 	{
-		run("click playMethod", "wait 1", "click levelMissionsMethod0" + stage + " " + level, "wait 1.1");
+		PlayerPrefs.SetInt("unloackedLevelsStage01CTS", 2);
+		PlayerPrefs.SetInt("MedicKits", 2);
+		PlayerPrefs.SetInt("MapOn", 0);
+		PlayerPrefs.SetInt("unlockedM16", 1);
+		restart();
+		play(1, 2);
+		Assert.Equal("0 / 14", text("EnemiesCountLabel"));
+		Assert.Equal(13, Engine.Active<EnemyController>().Count(e => e.name.StartsWith("Commando")));
+		Assert.False(active("RadarCameraMasked"));
+		Assert.Equal(1f, GameObject.Find("PlayerController").transform.position.x);
+		Assert.True(active("StarterWeapon") && active("M16") && !active("Rapture"));
+		Assert.Contains("Music: GamePlayMusic", printed);
+		run("wait 4.8");
+		Assert.True(active("PlayerPosition0"));
+		run("wait 0.3");
+		Assert.False(active("PlayerPosition0"));
+
+		run("click pauseMethod", "click restartMethod", "wait 0.1");
+		Assert.Equal(30f, GameObject.Find("PlayerController").GetComponent<vp_FPPlayerDamageHandler>().MaxHealth);
 	}
 
-	static void kill(int enemies)
+	[Fact]
+	public void pauseStopsTimeAndMainMenuBringsAFreshSoundController()
 	{
-		for (int i = 0; i < enemies * 3; i++)
-			run("shoot");
-	}
+		play(1, 1);
+		GameObject sound = GameObject.Find("SoundController");
+		run("click pauseMethod");
+		Assert.Contains("Ads: an ad was asked for", printed);
+		Assert.True(active("PausePanel") && !active("PauseButton"));
+		float time = Time.time;
+		run("wait 1");
+		Assert.Equal(time, Time.time);
+		run("click resumeMethod");
+		Assert.True(!active("PausePanel") && active("PauseButton") && Time.time > time);
 
-	static string countLabel => GameObject.Find("EnemiesCountLabel").GetComponent<UILabel>().text;
+		run("click pauseMethod", "click mainMenuMethod");
+		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.False(sound);
+		Assert.Single(Engine.Active<SoundController>());
+		Assert.Equal(1f, Time.timeScale);
+	}
 
 	[Fact]
 	public void enemiesRunToTargetsIdleWhenThePlayerIsFarAndFireWhenNear()
@@ -42,8 +74,9 @@ public class GamePlayTests : GameTest
 	public void aKillCountsOnceAndScores100()
 	{
 		play(1, 1);
+		Assert.Equal(12, Engine.Active<EnemyController>().Count(e => e.name.StartsWith("Soldier")));
 		kill(1);
-		Assert.Equal("1 / 12", countLabel);
+		Assert.Equal("1 / 12", text("EnemiesCountLabel"));
 		Assert.Equal("100", GameObject.Find("GameController").GetComponent<GameController>().scoreLabel.text);
 		Assert.True(active("ScorePopUp"));
 		Assert.Equal(11, Engine.Active<EnemyController>().Count());
@@ -52,7 +85,7 @@ public class GamePlayTests : GameTest
 		enemy.SendMessage("Damage", 5f);
 		enemy.SendMessage("Damage", 5f);
 		run("wait 0.1");
-		Assert.Equal("2 / 12", countLabel);
+		Assert.Equal("2 / 12", text("EnemiesCountLabel"));
 		Assert.Equal(200, PlayerPrefs.GetInt("Score"));
 	}
 
@@ -65,7 +98,7 @@ public class GamePlayTests : GameTest
 		Assert.Equal(13, Engine.Active<EnemyController>().Count());
 		kill(13);
 		Assert.Single(Engine.Active<EnemyController>());
-		Assert.Equal("13 / 14", countLabel);
+		Assert.Equal("13 / 14", text("EnemiesCountLabel"));
 	}
 
 	[Fact]

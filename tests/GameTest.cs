@@ -38,5 +38,19 @@ public abstract class GameTest
 
 	protected static bool active(string name) => GameObject.Find(name);
 
+	protected static string text(string label) => GameObject.Find(label).GetComponent<UILabel>().text;
+
+	/// <summary>Starts a mission from the level selection, as a player does.</summary>
+	protected static void play(int stage, int level)
+	{
+		run("click playMethod", "wait 1", "click levelMissionsMethod0" + stage + " " + level, "wait 1.1");
+	}
+
+	protected static void kill(int enemies)
+	{
+		for (int i = 0; i < enemies * 3; i++)
+			run("shoot");
+	}
+
 	protected static MenuController menu => GameObject.Find("MenuController").GetComponent<MenuController>();
 }
