@@ -12,18 +12,16 @@ public class SoundController : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 	}
 	public void changeBGClipforMenus(){
-		AudioSource source = GetComponent<AudioSource>();
-		// The music is not restarted when its clip already plays.
-		if(source.clip!=menuClip || !source.isPlaying){
-			source.clip = menuClip;
-			source.loop = true;
-			source.Play();
-		}
+		changeBGClip(menuClip);
 	}
 	public void changeBGClipforGamePlay(){
+		changeBGClip(gamePlayClip);
+	}
+	// The looping music is switched to the clip, and not restarted when that clip already plays.
+	void changeBGClip(AudioClip clip){
 		AudioSource source = GetComponent<AudioSource>();
-		if(source.clip!=gamePlayClip || !source.isPlaying){
-			source.clip = gamePlayClip;
+		if(source.clip!=clip || !source.isPlaying){
+			source.clip = clip;
 			source.loop = true;
 			source.Play();
 		}
