@@ -270,8 +270,8 @@ namespace UnityEngine
 			foreach (Collider c in Engine.Active<Collider>())
 			{
 				Vector3 toCenter = c.transform.position - origin;
-				float along = Vector3.Dot(toCenter, d), r2 = c.radius * c.radius, miss = Vector3.Dot(toCenter, toCenter) - along * along;
-				if (Vector3.Dot(toCenter, toCenter) <= r2 || along < 0 || miss > r2)
+				float along = Vector3.Dot(toCenter, d), r2 = c.radius * c.radius, centre2 = Vector3.Dot(toCenter, toCenter), miss = centre2 - along * along;
+				if (centre2 <= r2 || along < 0 || miss > r2)
 					continue;
 				float distance = along - (float)Math.Sqrt(r2 - miss);
 				if (distance < hitInfo.distance)
