@@ -21,9 +21,11 @@ public abstract class GameTest
 		restart();
 	}
 
-	/// <summary>Starts the game again on the stored progress.</summary>
+	/// <summary>Starts the game again on the stored progress, with the game's static flag clear as in
+	/// a new process.</summary>
 	protected static void restart()
 	{
+		GameController.isFromGamePlay = false;
 		Engine.Reset();
 		Commands.start();
 	}
