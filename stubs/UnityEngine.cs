@@ -27,7 +27,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) => Engine.instantiate((GameObject)original);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = Engine.instantiate((GameObject)original);
+			GameObject copy = (GameObject)Instantiate(original);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			return copy;

@@ -77,7 +77,7 @@ public class GamePlayTests : GameTest
 		Assert.Equal(12, Engine.Active<EnemyController>().Count(e => e.name.StartsWith("Soldier")));
 		kill(1);
 		Assert.Equal("1 / 12", text("EnemiesCountLabel"));
-		Assert.Equal("100", GameObject.Find("GameController").GetComponent<GameController>().scoreLabel.text);
+		Assert.Equal("100", text("ScoreLabel"));
 		Assert.True(active("ScorePopUp"));
 		Assert.Equal(11, Engine.Active<EnemyController>().Count());
 
