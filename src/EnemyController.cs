@@ -74,7 +74,7 @@ public class EnemyController : MonoBehaviour
 			RaycastHit hitObj;
 			if (Physics.Raycast(transform.position, transform.forward, out hitObj))
 			{
-				Debug.DrawLine(transform.position, transform.forward, Color.red);
+				Debug.DrawLine(transform.position, hitObj.point, Color.red);
 				// Damage stops at 2 because GameController ends the mission once the width is 2 or
 				// less.
 				if (hitObj.collider.gameObject.name == "Player" && GameController.playerHealthBarWidth > 2.0f)

@@ -101,6 +101,7 @@ public class GameOverController : MonoBehaviour
     public void restartMethod()
     {
 		GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
+		PlayerPrefs.SetInt("currentLevel", PlayerPrefs.GetInt("missionComplete") == 1 ? PlayerPrefs.GetInt("currentLevel") - 1 : PlayerPrefs.GetInt("currentLevel"));
 		Application.LoadLevel("Loading");
     }
 

@@ -214,7 +214,7 @@ public class MenuController : MonoBehaviour {
 		// return.
 		yield return new WaitForSeconds(1f);
 		levelsPanel.SetActive(false);
-		MissionsPanels[currentActiveMissionsPanel-1].SetActive(true);
+		MissionsPanels[currentActiveMissionsPanel-1].SetActive(false);
 		logo.GetComponent<TweenScale>().PlayReverse();
 		logo.GetComponent<TweenPosition>().PlayReverse();
 		playButton.GetComponent<TweenPosition>().PlayReverse();

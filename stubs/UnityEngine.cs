@@ -258,6 +258,7 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
+		public Vector3 point;
 	}
 
 	public static class Physics
@@ -275,7 +276,7 @@ namespace UnityEngine
 					continue;
 				float distance = along - (float)Math.Sqrt(r2 - miss);
 				if (distance < hitInfo.distance)
-					hitInfo = new RaycastHit { collider = c, distance = distance };
+					hitInfo = new RaycastHit { collider = c, distance = distance, point = origin + d * distance };
 			}
 			return hitInfo.collider != null;
 		}
