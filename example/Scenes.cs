@@ -90,8 +90,8 @@ public static class Scenes
 		menu.nextButton = make("NextButton", menu.levelsPanel);
 		menu.previousButton = make("PreviousButton", menu.levelsPanel);
 		menu.missionLabel = make("MissionLabel", menu.levelsPanel);
-		// The script tweens the missions panels in and out of view and never activates the second
-		// and third: they stand active in the levels panel.
+		// The script tweens the missions panels in and out of view; all three stand active in the
+		// levels panel, as a scene holds them.
 		menu.MissionsPanels = Enumerable.Range(1, 3).Select(stage => tweened("MissionsPanel" + stage, menu.levelsPanel)).ToArray();
 		// Lock sprite i covers level i + 2 of its stage: level 1 is always open.
 		GameObject[] locks(int stage) => Enumerable.Range(2, 4).Select(level => make("Lock" + level, menu.MissionsPanels[stage - 1])).ToArray();

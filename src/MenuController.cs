@@ -311,6 +311,7 @@ public class MenuController : MonoBehaviour {
 		// The 0.8 s wait lets the previous panel finish its reverse tween before the new one
 		// slides in.
 		yield return new WaitForSeconds(0.8f);
+		MissionsPanels[currentActiveMissionsPanel-1].SetActive(true);
 		MissionsPanels[currentActiveMissionsPanel-1].GetComponent<TweenPosition>().PlayForward();
 	}
 	public void levelMissionsMethod01(){

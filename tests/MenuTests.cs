@@ -61,6 +61,8 @@ public class MenuTests : GameTest
 		Assert.True(forward(menu.MissionsPanels[0]) && !forward(menu.MissionsPanels[1]));
 		run("click backToLevels", "wait 1");
 		Assert.True(active("LevelsPanel") && !active("MissionsPanel1"));
+		run("click levelmethod 1", "wait 1");
+		Assert.True(active("MissionsPanel1"));
 		run("click backToMenuMethod", "wait 1.1");
 		Assert.True(!active("LevelsPanel") && !forward(menu.playButton));
 	}
