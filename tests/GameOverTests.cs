@@ -78,6 +78,9 @@ public class GameOverTests : GameTest
 		gameOver(0, 1, 0);
 		run("click restartMethod", "wait 0.1");
 		Assert.Equal("GamePlayforest10", Application.loadedLevelName);
+		gameOver(1, 4, 0);
+		run("click restartMethod", "wait 0.1");
+		Assert.Equal("0 / 18", text("EnemiesCountLabel"));
 		gameOver(0, 1, 0);
 		run("click mainMenuMethod");
 		Assert.Equal("Menu", Application.loadedLevelName);
