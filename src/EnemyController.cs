@@ -22,7 +22,7 @@ public class EnemyController : MonoBehaviour
         currentTime = Time.time;
 		enemyCurrentTime = Time.time;
 		// Seconds between shots grow with level: level 1 gives 0.24, level 5 gives 0.40.
-		enemyFireRate = .2f + (float)PlayerPrefs.GetInt("currentLevel") * .04f;
+		enemyFireRate = .2f + PlayerPrefs.GetInt("currentLevel") * .04f;
 
         agent = GetComponent<NavMeshAgent>();
         // Integer Random.Range excludes 4, so only indices 0 to 3 are picked; the array needs at
